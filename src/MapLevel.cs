@@ -51,7 +51,7 @@ public class MapLevel : MonoBehaviour
 
     [Space]
     [SerializeField]
-    private Temp.LocalizationModule localizationModule;
+    private LocalizationModule localizationModule;
 
     [Space]
     [SerializeField]
@@ -179,7 +179,7 @@ public class MapLevel : MonoBehaviour
         }
     }
 
-    public Temp.LocalizationModule mLocalizationModule
+    public LocalizationModule mLocalizationModule
     {
         get
         {

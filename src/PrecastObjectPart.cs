@@ -217,12 +217,13 @@ public class PrecastObjectPart : MonoBehaviour
     }
 
     /// <summary>
-    /// World and level are compared separately. For example, world 2, level 3 against a part
-    /// needing world 1, level 5 gives false, because 3 is less than 5.
+    /// A part is active once the last open world is past its world, or is its world and the level
+    /// reached is at least its level. For example, world 2, level 3 against a part needing world 1,
+    /// level 5 gives true.
     /// </summary>
     public bool IsActive(int lastOpenWorldId, int lastOpenLevelId)
     {
-        return lastOpenWorldId >= WorldIdToAvailable && (lastOpenLevelId >= LevelIdToAvailable);
+        return lastOpenWorldId > WorldIdToAvailable || (lastOpenWorldId == WorldIdToAvailable && lastOpenLevelId >= LevelIdToAvailable);
     }
     #region Unity
     private void Update()
