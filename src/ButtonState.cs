@@ -56,7 +56,7 @@ public class ButtonState : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     private void OnEnable()
     {
-        ButtonImage.sprite = Normal;
+        ButtonImage.sprite = OnDisabled ? Disable : Normal;
         OnHover = false;
     }
 

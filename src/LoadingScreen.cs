@@ -44,7 +44,7 @@ public class LoadingScreen : MonoBehaviour
         }
         else
         {
-            if (AsyncLoading.progress >= 0.9f && Loading)
+            if (AsyncLoading.progress >= 0.9f && Loading && !IsInvoking("Activate"))
                 Invoke("Activate", DestroyTime);
         }
 

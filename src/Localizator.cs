@@ -29,7 +29,7 @@ public class Localizator
             xmlDocument.Load($"{Application.dataPath}/Resources/Localization/{Game.Language}/strings.xml");                //Read for Editor
         else
         {
-            TextAsset _textAsset = (TextAsset)(Resources.Load("Localization/en/strings"));                    //Read for Build
+            TextAsset _textAsset = (TextAsset)(Resources.Load($"Localization/{Game.Language}/strings") ?? Resources.Load("Localization/en/strings"));                    //Read for Build
             xmlDocument.LoadXml(_textAsset.text);
         }
 

@@ -43,7 +43,10 @@ public class MultipleButtonState : MonoBehaviour, IPointerDownHandler, IPointerU
     private void OnEnable()
     {
         for (int i = 0; i < DataButttonsState.Count; i++)
-            DataButttonsState[i].SetNormalState();
+            if (OnDisabled)
+                DataButttonsState[i].SetDisableState();
+            else
+                DataButttonsState[i].SetNormalState();
 
         OnHover = false;
     }

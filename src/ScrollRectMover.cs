@@ -46,7 +46,7 @@ public class ScrollRectMover : MonoBehaviour
     public void MoveTo(RectTransform targetTransform)
     {
         StopAllCoroutines();
-        StartCoroutine(MoveToTarget(ScrollRect.content.transform.InverseTransformPoint(targetTransform.position)));
+        StartCoroutine(MoveToTarget(-ScrollRect.content.transform.InverseTransformPoint(targetTransform.position)));
     }
 
     public void MoveTo(Vector3 targetPosition)

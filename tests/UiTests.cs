@@ -62,6 +62,14 @@ public class UiTests : EngineTest
         Engine.RunFrame();
         Assert.Equal("Your first star!", Find<Text>("Text").text);
         Assert.Equal("WORLD MAP", Find<TextMeshProUGUI>("MeshText").text);
+
+        // A build has no sheet files, only Resources assets: it reads the chosen language's.
+        Game.Language = "de";
+        Application.dataPath = SaveFolder;
+        Directory.CreateDirectory($"{Application.dataPath}/Resources/Localization/de");
+        File.WriteAllText($"{Application.dataPath}/Resources/Localization/de/strings.txt", "<Table><Row><Cell><Data>map_title</Data></Cell><Cell><Data>Weltkarte</Data></Cell></Row></Table>");
+        Localizator.Initialize();
+        Assert.Equal("Weltkarte", Localizator.GetText("map_title"));
     }
 
     [Fact]
@@ -239,7 +247,7 @@ public class UiTests : EngineTest
             scrollRect.content.localPosition = new Vector3(300, 0);
             RectTransform target = new GameObject("Target").AddComponent<RectTransform>();
             target.parent = scrollRect.content;
-            target.localPosition = new Vector3(0, -120);
+            target.localPosition = new Vector3(80, -120);
             scrollRect.gameObject.AddComponent<ScrollRectMover>().ScrollRect = scrollRect;
         });
         ScrollRectMover mover = Find<ScrollRectMover>("Scroll");
@@ -257,6 +265,9 @@ public class UiTests : EngineTest
         Assert.Equal(new Vector3(0, 0), content.localPosition);
         Engine.RunFrame();
         Assert.Equal(new Vector3(-300, 0), content.localPosition);
+        mover.MoveTo(Find<RectTransform>("Target"));
+        Engine.RunFrames(2);
+        Assert.Equal(new Vector3(-80, 0), content.localPosition);
     }
 
     [Fact]

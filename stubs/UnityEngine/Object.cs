@@ -166,6 +166,8 @@ namespace UnityEngine
         public void StopAllCoroutines() => coroutines.Clear();
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
+
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(call => call.target == this && call.method == methodName);
     }
 
     public sealed class Coroutine
