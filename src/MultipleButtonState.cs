@@ -138,22 +138,22 @@ public class MultipleButtonState : MonoBehaviour, IPointerDownHandler, IPointerU
 
     public IEnumerator Pulsate()
     {
-        bool _temp = true;
+        bool _growing = true;
         while (true)
         {
-            if (_temp)
+            if (_growing)
             {
                 if (gameObject.transform.localScale != new Vector3(1.1f, 1.1f, 1.1f))
                     gameObject.transform.localScale = Vector3.MoveTowards(gameObject.transform.localScale, new Vector3(1.1f, 1.1f, 1.1f), 0.01f);
                 else
-                    _temp = false;
+                    _growing = false;
             }
             else
             {
                 if (gameObject.transform.localScale != new Vector3(1f, 1f, 1f))
                     gameObject.transform.localScale = Vector3.MoveTowards(gameObject.transform.localScale, new Vector3(1f, 1f, 1f), 0.01f);
                 else
-                    _temp = true;
+                    _growing = true;
             }
 
             yield return null;

@@ -34,8 +34,8 @@ public class ScrollRectMover : MonoBehaviour
 
     public void ScrollTo(RectTransform targetTransform)
     {
-        Vector2 _temp = ScrollRect.content.transform.InverseTransformPoint(targetTransform.position);
-        ScrollRect.content.localPosition = new Vector2(0, Mathf.Clamp(-_temp.y, -ScrollRectBaseLenght, ScrollRectBaseLenght));
+        Vector2 _targetPosition = ScrollRect.content.transform.InverseTransformPoint(targetTransform.position);
+        ScrollRect.content.localPosition = new Vector2(0, Mathf.Clamp(-_targetPosition.y, -ScrollRectBaseLenght, ScrollRectBaseLenght));
     }
 
     public void ScrollTo(Vector3 targetPosition)
